@@ -201,10 +201,8 @@ public class DailyMissionManager : Singleton<DailyMissionManager>
         _dayJob = DateTime.Parse(PlayerPrefs.GetString(KEY_TIME_JOB));
         TimeSpan _timeSpanJob = _dayJob.Subtract(_dayCurrent);
 
-        // Only true when the deadline equals now to the second; a deadline already past gives
-        // negative parts and does not reset the job.
-        if (_timeSpanJob.Seconds == 0 && _timeSpanJob.Minutes == 0 && _timeSpanJob.Hours == 0 
-            && _timeSpanJob.Days == 0) {
+        // True once the deadline is now or already past.
+        if (_timeSpanJob.Ticks <= 0) {
             Debug.Log("Finish job");
             //we will create new job here
             CreateNewJob();
@@ -286,6 +284,12 @@ public class DailyMissionManager : Singleton<DailyMissionManager>
     /// </summary>
     /// <param name="indexElement">Index element.</param>
     public void RandomMission(int indexElement) {
+        // Index 3 is the job slot: it renews the job and refreshes its cached reference.
+        if (indexElement == 3) {
+            CreateNewJob();
+            currentJob = CurrentJob;
+            return;
+        }
         //---random to load mission and save to play pref
         int _idMission = RandomIDMission();
 
@@ -304,11 +308,6 @@ public class DailyMissionManager : Singleton<DailyMissionManager>
         PlayerPrefs.SetString(KEY_PREFIX_TIME_DAILY + indexElement, dateTimeMission.ToString());
         PlayerPrefs.SetInt(KEY_PREFIX_CLAIM_DAILY + indexElement, 0);
         PlayerPrefs.Save();
-
-        // Index 3 is the job slot, so its cached reference is refreshed.
-        if (indexElement == 3) {
-            currentJob = CurrentJob;
-        }
     }
 
     public void ResetAllCondition() {

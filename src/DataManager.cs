@@ -94,8 +94,8 @@ public class DataManager : Singleton<DataManager>
         WeaponDamage data = new WeaponDamage();
         data.mainGun = GetWeaponDamage(WeaponType.MainGun, upgradeData.mainGun);
         data.armor = GetWeaponDamage(WeaponType.Armor, upgradeData.armor);
-        data.sideGun = GetWeaponDamage(WeaponType.MainGun, upgradeData.sideGun);
-        data.turretGun = GetWeaponDamage(WeaponType.MainGun, upgradeData.turretGun);
+        data.sideGun = GetWeaponDamage(WeaponType.SideGun, upgradeData.sideGun);
+        data.turretGun = GetWeaponDamage(WeaponType.TurretGun, upgradeData.turretGun);
 
         return data;
     }

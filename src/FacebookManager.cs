@@ -177,13 +177,13 @@ public class FacebookManager : Singleton<FacebookManager>
 
     public void ShareScreenshot()
     {
-        // Without a session, a login is requested instead of sharing, and the flag records that a
-        // share was asked for.
+        // Without a session, a login is requested first; the flag makes AuthCallback share once the
+        // login succeeds.
         if (!FB.IsLoggedIn)
         {
             m_IsCallingShare = true;
             var perms = new List<string>() { "public_profile", "email", "user_friends" };
-            FB.LogInWithReadPermissions(perms, OnLoginResult);
+            FB.LogInWithReadPermissions(perms, AuthCallback);
         }
         else
         {

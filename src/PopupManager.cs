@@ -60,9 +60,10 @@ public class PopupManager : Singleton<PopupManager>
         }
         else
         {
-            // ShopType is not updated here, so Refresh runs with the shop's current type.
+            // The new type is set before Refresh, so the open shop shows the packs asked for.
             if (shop.ShopType != type)
             {
+                shop.ShopType = type;
                 shop.Refresh();
             }
         }
@@ -83,6 +84,7 @@ public class PopupManager : Singleton<PopupManager>
         {
             if (shop.ShopType != type)
             {
+                shop.ShopType = type;
                 shop.Refresh();
             }
             Pop();
