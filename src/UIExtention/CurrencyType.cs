@@ -1,0 +1,9 @@
+namespace UIExtention
+{
+    public enum CurrencyType
+    {
+        Coin,
+        Gem,
+        Energy
+    }
+}
