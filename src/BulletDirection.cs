@@ -1,0 +1,5 @@
+public enum BulletDirection
+{
+    Up,
+    Down,
+}

@@ -1,0 +1,7 @@
+public enum BulletType
+{
+    MainGun,
+    SideGun,
+    TurretGun,
+    Enemy,
+}
