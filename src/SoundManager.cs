@@ -23,7 +23,6 @@ public class SoundManager : Singleton<SoundManager>
         {
             return;
         }
-        Debug.Log("[Sound] " + type);
         for (int i = 0; i < sounds.Length; i++)
         {
             if (sounds[i].type == type)
