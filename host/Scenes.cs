@@ -381,6 +381,8 @@ public static class Scenes
         over.objHighScore.AddComponent<UIAnimationElement>();
         over.objNewHighScore = Ui.Child(over.transform, "NewHighScore");
         over.objNewHighScore.AddComponent<UIAnimationElement>();
+        over.txtHighScore = Ui.Add<Text>(over.objHighScore.transform, "txtHighScore");
+        over.txtNewHighScore = Ui.Add<Text>(over.objNewHighScore.transform, "txtNewHighScore");
         Ui.Fill(over);
 
         UIRevive revive = Screen<UIRevive>(u, "Revive");

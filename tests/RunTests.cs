@@ -113,7 +113,7 @@ public class RunTests : GameTest
         Assert.Contains("screen Scene/UIGame/GameOver", shown);
         Assert.Contains("GameOver/txtTotalScore: " + score, shown);
         Assert.Contains("GameOver/txtLevel: Level 1", shown);
-        Assert.Contains("GameOver/txtNewHighScore: " + score, shown);
+        Assert.Contains("GameOver/NewHighScore/txtNewHighScore: " + score, shown);
         Assert.Equal(score / 10, Profile.Exp);
         Assert.Equal(coins, Profile.Coin);
         Assert.Equal(score, Profile.HighScore);
