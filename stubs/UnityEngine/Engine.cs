@@ -239,12 +239,11 @@ namespace UnityEngine
         {
             if (b is MonoBehaviour m && m.m_Awoken && !m.m_Destroyed && m.gameObject.Running)
             {
-                if (m.enabled && !m.m_OnEnabled)
+                if (m.enabled)
                 {
-                    m.m_OnEnabled = true;
-                    Send(m, "OnEnable");
+                    Wake(m);
                 }
-                else if (!m.enabled && m.m_OnEnabled)
+                else if (m.m_OnEnabled)
                 {
                     m.m_OnEnabled = false;
                     Send(m, "OnDisable");

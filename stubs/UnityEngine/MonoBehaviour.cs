@@ -54,7 +54,7 @@ namespace UnityEngine
             return c;
         }
 
-        public void StopAllCoroutines()
+        internal void StopAllCoroutines()
         {
             Engine.s_Coroutines.FindAll(c => c.m_Owner == this).ForEach(c => c.m_Done = true);
         }

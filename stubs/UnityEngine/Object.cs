@@ -225,7 +225,7 @@ namespace UnityEngine
         public Transform parent { get { return m_Parent; } set { SetParent(value); } }
         public int childCount { get { return m_Children.Count; } }
 
-        public Transform root
+        internal Transform root
         {
             get
             {

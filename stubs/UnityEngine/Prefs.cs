@@ -65,19 +65,19 @@ namespace UnityEngine
 
         public static void SetInt(string key, int value)
         {
-            DeleteKey(key);
+            Remove(key);
             Data.ints[key] = value;
         }
 
         public static void SetFloat(string key, float value)
         {
-            DeleteKey(key);
+            Remove(key);
             Data.floats[key] = value;
         }
 
         public static void SetString(string key, string value)
         {
-            DeleteKey(key);
+            Remove(key);
             Data.strings[key] = value;
         }
 
@@ -86,7 +86,7 @@ namespace UnityEngine
             return Data.ints.ContainsKey(key) || Data.floats.ContainsKey(key) || Data.strings.ContainsKey(key);
         }
 
-        public static void DeleteKey(string key)
+        private static void Remove(string key)
         {
             Data.ints.Remove(key);
             Data.floats.Remove(key);
