@@ -160,12 +160,20 @@ public class GameManager : Singleton<GameManager>
     /// </summary>
     public bool CanRevive()
     {
-        return Profile.Instance.Gem >= DataManager.Instance.GetCostRevive(m_RevivesUsed);
+        return Profile.Instance.Gem >= ReviveCost;
+    }
+
+    /// <summary>
+    /// The gems the next revive of this run costs.
+    /// </summary>
+    public int ReviveCost
+    {
+        get { return DataManager.Instance.GetCostRevive(m_RevivesUsed); }
     }
 
     public void Revive()
     {
-        Profile.Instance.Gem -= DataManager.Instance.GetCostRevive(m_RevivesUsed);
+        Profile.Instance.Gem -= ReviveCost;
         m_RevivesUsed++;
         m_StateMachine.PopState();
         Player.Instance.Revive();

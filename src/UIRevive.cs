@@ -10,15 +10,10 @@ public class UIRevive : ScalePopup
     [Header("Components")]
     public Text txtCost;
 
-    /// <summary>
-    /// The game scene is loaded anew for each run, so this counts the revives of this run.
-    /// </summary>
-    private int m_RevivesUsed;
-
     public override void FadeIn()
     {
         base.FadeIn();
-        txtCost.text = DataManager.Instance.GetCostRevive(m_RevivesUsed).ToString();
+        txtCost.text = GameManager.Instance.ReviveCost.ToString();
     }
 
     /// <summary>
@@ -26,10 +21,9 @@ public class UIRevive : ScalePopup
     /// </summary>
     public void BtnRevive()
     {
-        GAManager.Instance.TrackRevive(DataManager.Instance.GetCostRevive(m_RevivesUsed));
+        GAManager.Instance.TrackRevive(GameManager.Instance.ReviveCost);
         DailyMissionManager.Instance.SmartIncrease(PropertyDailyType.Revive);
         SoundManager.Instance.PlayOneShot(SoundType.Revive);
-        m_RevivesUsed++;
         UIGame.Instance.Pop();
         GameManager.Instance.Revive();
         this.PostEvent(EventID.OnTopBarUpdate);
