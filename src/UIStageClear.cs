@@ -4,7 +4,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// Shown once the stage's boss score is reached: claiming flies the stage's bonus into the top
-/// bar, moves on to the next stage and goes home.
+/// bar, moves on to the next stage and ends the run on the game-over board.
 /// </summary>
 public class UIStageClear : ScalePopup
 {
@@ -34,8 +34,7 @@ public class UIStageClear : ScalePopup
         profile.ClaimedStage = true;
         GAManager.Instance.TrackStageClear(profile.CurrentStage, profile.CurrentVehicle, profile.GamePlayCount);
         profile.CurrentStage += 1;
-        // The clear's slow motion ends here.
-        Time.timeScale = 1f;
-        SceneLoader.Instance.LoadScene("Scenes/MainMenu");
+        // The game-over board pays out the run and ends the clear's slow motion.
+        UIGame.Instance.HideAndPushScreen("GameOver");
     }
 }

@@ -167,19 +167,21 @@ public class RunTests : GameTest
         Assert.Contains("screen Scene/UIGame/StageClear", shown);
         Assert.Contains("StageClear/txtStage: Stage 1 clear", shown);
         Assert.Contains("StageClear/txtCoin: 200", shown);
-        int coins = Profile.Coin;
+        int coins = Profile.Coin + PlayerStats.Instance.coinsCollected;
         int energy = Profile.Energy;
+        int games = Profile.GamePlayCount;
 
         Tap("Claim");
         Wait(2);
         Assert.Equal(coins + 200, Profile.Coin);
         Assert.Equal(12, Profile.Gem);
         Assert.Equal(energy + 1, Profile.Energy);
+        Assert.Equal(games + 1, Profile.GamePlayCount);
         Assert.Equal(1, Profile.CurrentStage);
         Assert.True(Profile.ClaimedStage);
         Assert.Equal(1f, Time.timeScale);
         Assert.Contains("design GamePlay:ClearStage:Stage_0 0", GameAnalytics.Events);
-        Assert.Contains("screen Scene/MainMenuManager/MainMenu", Show());
+        Assert.Contains("screen Scene/UIGame/GameOver", Show());
     }
 
     [Fact]
