@@ -52,14 +52,14 @@ public class ColorBoard : MonoBehaviour
 
     private void BuyColor()
     {
+        // The color goes to the vehicle chosen now, which may have changed since the last pick.
+        currentVehicle = (VehicleType)Singleton<Profile>.Instance.CurrentVehicle;
         // Every color unlock costs a flat 10 gems.
         if (Singleton<Profile>.Instance.Gem >= 10)
         {
             Singleton<FBAnalytics>.Instance.TrackUnlockColor((int)currentVehicle, targetColor.ToString(), Singleton<Profile>.Instance.DayFromInstall);
             Singleton<GAManager>.Instance.TrackUnlockColor(Singleton<Profile>.Instance.CurrentVehicle, currentVehicle.ToString(), targetColor.ToString());
             Singleton<SoundManager>.Instance.PlayOneShot(SoundType.UIUpgradeWeapon);
-            // currentVehicle is set only in ChooseColor, so buying before any color is picked uses
-            // the serialized field value.
             Singleton<Profile>.Instance.DoBuyColor(currentVehicle, targetColor);
             Singleton<Profile>.Instance.Gem -= 10;
             UpdateTick();

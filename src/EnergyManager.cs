@@ -47,9 +47,9 @@ public class EnergyManager : Singleton<EnergyManager> {
             int numLife;
             TimeSpan timeSpan = GetNumberKeyOnStartGame();
 
-            // Whole minutes away divided by minutes per energy; 47 minutes at 15 per energy gives
-            // 3.
-            numLife = (int)timeSpan.TotalMinutes / FBRemoteConfigs.Instance.TimePerEnergy;
+            // Minutes away divided by minutes per energy; 47 minutes at 15 per energy gives 3, or 6
+            // while a speedup halves it.
+            numLife = (int)(timeSpan.TotalMinutes / TimePerEnergy());
 
             if (isTest)
             {
@@ -107,8 +107,9 @@ public class EnergyManager : Singleton<EnergyManager> {
         
         if (HasSpeedupEnergy() && distanceTime.TotalMinutes > 0)
         {           
-            // With a speedup active, the remaining time counts down at double rate.
-            m_SubMinutes = distanceTime.TotalMinutes / 2.0f;              
+            // With a speedup active, an energy takes half the time, so the countdown set for the
+            // full time is done once half of it is left.
+            m_SubMinutes = distanceTime.TotalMinutes - TimePerEnergy();              
         }
         // A negative remainder means the next-energy time has passed: grant one and restart the
         // timer.

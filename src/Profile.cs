@@ -388,9 +388,8 @@ public class Profile : Singleton<Profile>
     {
         int type = (int)vehicleType;
         m_UpgradeDatas[type].unlocked = true;
-        // Unlike the other write methods this does not call PlayerPrefs.Save, so the flag is
-        // written to disk on the next save.
         PlayerPrefsX.SetBool("Vehicle_" + type, true);
+        PlayerPrefs.Save();
     }
 
     /// <summary>

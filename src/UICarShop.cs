@@ -47,7 +47,6 @@ public class UICarShop : BaseUI
             this.PostEvent(EventID.OnTopBarUpdate);
         }
         SoundManager.Instance.PlayOneShot(SoundType.UIClick);
-        // Saving the choice also writes the unlock, which UnlockedVehicle leaves unsaved.
         profile.CurrentVehicle = index;
         Refresh();
     }

@@ -84,10 +84,12 @@ public class UIDailyMission : BaseUI
     // Update is called once per frame
     private void Update()
     {
+#if UNITY_EDITOR
         if(Input.GetKeyDown(KeyCode.E))
         {
             this.PostEvent(EventID.OnClaimBonus, new Bonus(btnOk.GetComponent<RectTransform>().transform.position, 100, 100, 100));
         }
+#endif
         if(Input.GetKeyDown(KeyCode.F))
         {
             this.PostEvent(EventID.OnCheckNotification);

@@ -136,6 +136,11 @@ public class UIJobElement : MonoBehaviour
         {
             stringDisplay = timeSpan.Days + "d " + stringDisplay;
         }
+        // In the last hour the minutes are shown instead.
+        if (stringDisplay.Length == 0 && timeSpan.Ticks > 0)
+        {
+            stringDisplay = timeSpan.Minutes + "m ";
+        }
         time.text = stringDisplay;
     }
 

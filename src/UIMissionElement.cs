@@ -86,6 +86,7 @@ public class UIMissionElement : MonoBehaviour
         txtProgress.text += m_Mission.condition.GetProperty().GetValue() + "/" + m_Mission.condition.majorActivationValue;
 
 
+        avatar.sprite =( mission.avatar != null)?mission.avatar: spriteAvatarWait;
         if (m_Mission.completed)
         {
             background.sprite = spriteBG[1];
@@ -97,7 +98,6 @@ public class UIMissionElement : MonoBehaviour
         else
         {
             background.sprite = spriteBG[0];
-            avatar.sprite =( mission.avatar != null)?mission.avatar: spriteAvatarWait;
             btnClaim.gameObject.SetActive(false);
             activeBorder.SetActive(false);
         }

@@ -96,10 +96,11 @@ public class Upgrade : BaseUI
     public override void FadeIn()
     {
         base.FadeIn();
-        // Both panels start off screen at -300 so the first fade-in always slides from the same
-        // place, whatever state the last visit left them in.
+        // All three panels start off screen at -300 so the first fade-in always slides from the
+        // same place, whatever state the last visit left them in.
         rectWeaponList.anchoredPosition = new Vector2(-300f, 0);
         rectWeaponDetail.anchoredPosition = new Vector2(-300f, 0);
+        rectColorBoard.anchoredPosition = new Vector2(-300f, 0);
         Singleton<UIBackground>.Instance.SetBackgroundVisible(UIBackground.Type.UpgradeCar);
 
         // Listeners are added on fade-in and removed on fade-out, so events from child panels are

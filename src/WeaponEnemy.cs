@@ -65,7 +65,7 @@ public class WeaponEnemy : Weapon {
         m_BulletData.damage = Damage;
         m_BulletData.speed = 13;
 
-        bullet.Init(m_BulletData, bulletPositions[0].bulletPos.position,transform.rotation.z * Mathf.Rad2Deg, bulletPositions[0].angleZ, BulletDirection.Down);
+        bullet.Init(m_BulletData, bulletPositions[0].bulletPos.position,transform.rotation.eulerAngles.z, bulletPositions[0].angleZ, BulletDirection.Down);
         GameManager.Instance.AddBullet(bullet);   
     }
 }

@@ -63,7 +63,7 @@ public class EnergyTests : GameTest
     }
 
     [Fact]
-    public void SpeedUpHalvesTheTimePerEnergyTheCountdownAndTheFullEnergyNotice()
+    public void SpeedUpHalvesTheTimePerEnergyTheRefillAndTheFullEnergyNotice()
     {
         EnergyManager energy = EnergyManager.Instance;
         Profile.Energy = 3;
@@ -74,8 +74,12 @@ public class EnergyTests : GameTest
 
         energy.SpeedUp();
         Wait(2);
-        Assert.Contains("TopBar/txtEnergyCount: 04m", Show());
+        Assert.Contains("TopBar/txtEnergyCount: 02m", Show());
         Assert.Equal(7.5f, energy.TimePerEnergy());
+        SaveTime(EnergyManager.KEY_TIME_NEXT, DateTime.Now.AddMinutes(7));
+        Wait(1.1f);
+        Assert.Equal(4, Profile.Energy);
+        Profile.Energy = 3;
         Engine.SendApplicationPause(true);
         Assert.Equal(2 * 60 * 7.5, NotificationManager.Sent[^1].delay.TotalSeconds, 0);
 

@@ -77,6 +77,30 @@ public class GarageTests : GameTest
     }
 
     [Fact]
+    public void ColourBoardLeftOpenIsOffScreenOnReturnAndBuysForTheCarChosenSince()
+    {
+        Profile.Coin = 600;
+        OpenGarage();
+        Tap("Colors");
+        Wait(0.5f);
+        Tap("ColorBoard/Orange");
+        Tap("Upgrade/CarShop");
+        Wait(0.5f);
+        Tap("CarShop/Car2");
+        Tap("CarShop/Back");
+        Wait(1);
+        Upgrade garage = Find<Upgrade>();
+        Assert.Equal(0f, garage.rectWeaponList.anchoredPosition.x);
+        Assert.Equal(-300f, garage.rectColorBoard.anchoredPosition.x);
+
+        Tap("Colors");
+        Wait(0.5f);
+        Tap("ColorBoard/Buy");
+        Assert.True(Profile.IsUnlockedColor(VehicleType.Car2, VehicleColor.Orange));
+        Assert.False(Profile.IsUnlockedColor(VehicleType.Car1, VehicleColor.Orange));
+    }
+
+    [Fact]
     public void CarShopChoosesUnlockedCarsAndUnlocksLockedOnesForCoins()
     {
         Profile.Coin = 600;

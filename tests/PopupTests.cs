@@ -6,7 +6,7 @@ using Xunit;
 public class PopupTests : GameTest
 {
     [Fact]
-    public void TopBarShowsBalancesLocksItsButtonsWhileABuyPopupIsOpenAndAddsAClaimedBonus()
+    public void TopBarShowsBalancesAndLocksItsButtonsWhileABuyPopupIsOpen()
     {
         string shown = Show();
         Assert.Contains("TopBar/txtEnergy: 10/5", shown);
@@ -30,17 +30,14 @@ public class PopupTests : GameTest
         Wait(2.1f);
         Assert.Matches(@"TopBar/txtEnergyCount: 09m \d\ds", Show());
 
-        // The missions screen's bonus key claims 100 of each.
+        // The missions screen's bonus key is for the editor only: here it grants nothing.
         Tap("Missions");
         Wait(0.5f);
         Commands.Run("key E");
-        Wait(0.5f);
+        Wait(2);
         Assert.Equal(100, Profile.Coin);
-        Wait(1.5f);
-        Assert.Equal(200, Profile.Coin);
-        Assert.Equal(110, Profile.Gem);
-        Assert.Equal(104, Profile.Energy);
-        Assert.Contains("TopBar/txtCoin: 200", Show());
+        Assert.Equal(10, Profile.Gem);
+        Assert.Equal(4, Profile.Energy);
     }
 
     [Fact]

@@ -68,6 +68,23 @@ public class RunTests : GameTest
     }
 
     [Fact]
+    public void EnemyGunTurnsToTheCarAndFiresAtIt()
+    {
+        StartRun();
+        Commands.Run("key RightArrow");
+        Bullet bullet = null;
+        for (int i = 0; i < 100 && bullet == null; i++)
+        {
+            Wait(0.1f);
+            bullet = Find<Bullet>();
+        }
+        Vector3 aim = Player.Instance.transform.position - Find<WeaponEnemy>().transform.position;
+        Vector3 flight = bullet.transform.rotation * Vector3.down;
+        Assert.True(flight.y < 0f);
+        Assert.Equal(aim.x / aim.y, flight.x / flight.y, 0.01f);
+    }
+
+    [Fact]
     public void MagnetPullsPickupsInAndAShieldedCarDestroysARocketThatDropsOne()
     {
         StartRun();
