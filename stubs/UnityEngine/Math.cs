@@ -209,13 +209,11 @@ namespace UnityEngine
                 double ax = Math.Asin(Math.Clamp(-2.0 * (y * z - w * x), -1.0, 1.0));
                 double ay = Math.Atan2(2.0 * (x * z + w * y), 1.0 - 2.0 * (x * x + y * y));
                 double az = Math.Atan2(2.0 * (x * y + w * z), 1.0 - 2.0 * (x * x + z * z));
-                return new Vector3(Degrees(ax), Degrees(ay), Degrees(az));
+                return new Vector3(
+                    Mathf.Repeat((float)ax * Mathf.Rad2Deg, 360f),
+                    Mathf.Repeat((float)ay * Mathf.Rad2Deg, 360f),
+                    Mathf.Repeat((float)az * Mathf.Rad2Deg, 360f));
             }
-        }
-
-        private static float Degrees(double radians)
-        {
-            return (float)((radians * 180.0 / Math.PI + 360.0) % 360.0);
         }
 
         /// <summary>The rotation whose forward is forward and whose up is as close to upwards as it can be.</summary>
