@@ -42,12 +42,12 @@ public class DataManager : Singleton<DataManager>
         return variables.GetCostRevive(num);
     }
     
-    public GameVariables.Level LeveConfig
+    public GameVariables.Level LevelConfig
     {
         get { return variables.LevelConfig; }
     }
 
-    public GameVariables.Tutorial TutoralConfig
+    public GameVariables.Tutorial TutorialConfig
     {
         get { return variables.TutorialConfig; }
     }
@@ -159,7 +159,7 @@ public class DataManager : Singleton<DataManager>
             }
             else // Upgrade
             {
-                upgradeCost = weaponData.GetUpradeCost(weaponLevel, CurrVehicleWeaponFactor);
+                upgradeCost = weaponData.GetUpgradeCost(weaponLevel, CurrVehicleWeaponFactor);
 
                 if (Profile.Instance.Coin >= upgradeCost)
                     return true;
@@ -193,7 +193,7 @@ public class DataManager : Singleton<DataManager>
         }
         else // Upgrade
         {
-            upgradeCost = weaponData.GetUpradeCost(weaponLevel, CurrVehicleWeaponFactor);
+            upgradeCost = weaponData.GetUpgradeCost(weaponLevel, CurrVehicleWeaponFactor);
 
             if (Profile.Instance.Coin >= upgradeCost)
                 return true;

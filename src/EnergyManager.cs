@@ -259,9 +259,9 @@ public class EnergyManager : Singleton<EnergyManager> {
         {
             // Seconds until full; 2 energy at 15 minutes each gives 3 × 60 × 15 = 2700 s, halved
             // while a speedup is active.
-            float numSeccond = (5 - Profile.Instance.Energy) * 60 * TimePerEnergy();
-            Debug.Log("ScheduleNotification "+ (int)numSeccond);
-            NotificationManager.SendWithAppIcon(TimeSpan.FromSeconds(numSeccond), notificationMessage, notificationTitle, new Color(1, 0.3f, 0.15f), NotificationIcon.Bell);
+            float numSecond = (5 - Profile.Instance.Energy) * 60 * TimePerEnergy();
+            Debug.Log("ScheduleNotification "+ (int)numSecond);
+            NotificationManager.SendWithAppIcon(TimeSpan.FromSeconds(numSecond), notificationMessage, notificationTitle, new Color(1, 0.3f, 0.15f), NotificationIcon.Bell);
         }
     }
 }

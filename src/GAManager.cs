@@ -104,7 +104,7 @@ public class GAManager : Singleton<GAManager>
         GameAnalytics.NewDesignEvent(name);
     }
 
-    public void TrackVideReward(string button)
+    public void TrackVideoReward(string button)
     {
         string name = "Events:VideoReward:" + button;
         GameAnalytics.NewDesignEvent(name);

@@ -51,7 +51,7 @@ public class WeaponData
     /// A level past the cost table returns int.MaxValue, so no balance can afford it. The factor
     /// scales and truncates: cost 100 with factor 1.5 gives 150.
     /// </summary>
-    public int GetUpradeCost(int level, float factor = 1f)
+    public int GetUpgradeCost(int level, float factor = 1f)
     {
         if (level < upgradeCosts.Length)
         {
@@ -79,7 +79,7 @@ public class PowerupData
     /// <summary>
     /// Past the end of the table this returns 0, a free upgrade rather than a blocked one.
     /// </summary>
-    public int GetUpradeCost(int level)
+    public int GetUpgradeCost(int level)
     {
         if (level < upgradeCosts.Length)
         {

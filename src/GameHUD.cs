@@ -14,7 +14,7 @@ public class GameHUD : BaseUI
     public Image imgFillHP;
     public Image imgBoss;
 
-    protected float m_RefVeloctiy;
+    protected float m_RefVelocity;
    
     public override void FadeIn()
     {
@@ -45,7 +45,7 @@ public class GameHUD : BaseUI
         txtBossScore.text = Singleton<PlayerStats>.Instance.ScoreToBoss.ToString();
 
         // Smoothing needs to be called every frame; UIGame.Tick does this through UpdateHUD.
-        imgFillHP.fillAmount = Mathf.SmoothDamp(imgFillHP.fillAmount, Singleton<Player>.Instance.HPPercentage, ref m_RefVeloctiy, .15f);
+        imgFillHP.fillAmount = Mathf.SmoothDamp(imgFillHP.fillAmount, Singleton<Player>.Instance.HPPercentage, ref m_RefVelocity, .15f);
 
     }
 }

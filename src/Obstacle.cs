@@ -18,12 +18,12 @@ public class Obstacle : Entity
         m_FinallySpeed = Singleton<Player>.Instance.CurrentSpeed - Speed;
         transform.position = Vector3.SmoothDamp (transform.position, transform.position + Vector3.down * m_FinallySpeed * dt, ref m_RefVelocity, 0f);
         if (!PlayerPassed) {
-            Vector3 _playerPos = Singleton<Player>.Instance.CurrenPos;
+            Vector3 _playerPos = Singleton<Player>.Instance.CurrentPos;
             // Counts as passed only when within 2 units sideways, so hazards in another lane are
             // never credited.
             if (Mathf.Abs (_playerPos.x - transform.position.x) < 2.0f) {
                Vector3 _entityPosition = transform.position;
-                if (_entityPosition.y + heigh < Singleton<Player>.Instance.CurrenPos.y) {
+                if (_entityPosition.y + heigh < Singleton<Player>.Instance.CurrentPos.y) {
                     OnPlayerPassed ();
                 }
             }

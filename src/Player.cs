@@ -44,7 +44,7 @@ public class Player : Singleton<Player>
         get { return (CurrentSpeed - minSpeed) / (maxSpeed - minSpeed); }
     }
 
-    public Vector3 CurrenPos
+    public Vector3 CurrentPos
     {
         get { return transform.position; }
     }

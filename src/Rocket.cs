@@ -57,10 +57,10 @@ public class Rocket : Entity
 
         if (!PlayerPassed)
         {
-            Vector3 _playerPos = Singleton<Player>.Instance.CurrenPos;
+            Vector3 _playerPos = Singleton<Player>.Instance.CurrentPos;
             if (Mathf.Abs(_playerPos.x - transform.position.x) < 2.0f)
             {
-                if (transform.position.y + heigh < Singleton<Player>.Instance.CurrenPos.y)
+                if (transform.position.y + heigh < Singleton<Player>.Instance.CurrentPos.y)
                 {
                     OnPlayerPassed();
                 }

@@ -37,7 +37,7 @@ public class UIPickupElement : MonoBehaviour
         btnUpgrade.gameObject.SetActive(!isMaxLevel);
         if (!isMaxLevel)
         {
-            txtPrice.text = d.GetUpradeCost(m_Level).ToString();
+            txtPrice.text = d.GetUpgradeCost(m_Level).ToString();
         }
 
         ActiveLevel(m_Level);
@@ -67,7 +67,7 @@ public class UIPickupElement : MonoBehaviour
     {
         PowerupData d = Singleton<DataManager>.Instance.GetPowerupData(powerupType);
         m_Level = Singleton<Profile>.Instance.GetPowerupsLevel(powerupType);
-        int price = d.GetUpradeCost(m_Level);
+        int price = d.GetUpgradeCost(m_Level);
         // The price comes from the current level, read fresh from the profile, not from the cached
         // m_Level.
         int upgradeLevel = m_Level + 1;

@@ -7,7 +7,7 @@ public class Warning : MonoBehaviour
     /// <summary>
     /// Frames come from ResourcesManager, so an empty spriteWarnings array fails in Awake.
     /// </summary>
-    protected Sprite[] spritesAniamtion;
+    protected Sprite[] spritesAnimation;
 
     protected int m_CurrFrame, m_MaxFrame;
     protected float m_Timer;
@@ -15,13 +15,13 @@ public class Warning : MonoBehaviour
     void Awake()
     {
         m_Sprite = GetComponent<SpriteRenderer>();
-        spritesAniamtion = Singleton<ResourcesManager>.Instance.spriteWarnings;
+        spritesAnimation = Singleton<ResourcesManager>.Instance.spriteWarnings;
 
         m_CurrFrame = 0;
-        m_MaxFrame = spritesAniamtion.Length;
+        m_MaxFrame = spritesAnimation.Length;
         m_Timer = 0f;
 
-        m_Sprite.sprite = spritesAniamtion[m_CurrFrame];
+        m_Sprite.sprite = spritesAnimation[m_CurrFrame];
     }
 
     public void Tick(float dt)
@@ -38,7 +38,7 @@ public class Warning : MonoBehaviour
                 m_CurrFrame = 0;
             }
 
-           m_Sprite.sprite = spritesAniamtion[m_CurrFrame];
+           m_Sprite.sprite = spritesAnimation[m_CurrFrame];
         }
     }
 }

@@ -82,9 +82,9 @@ public class WeaponDetail : MonoBehaviour
         // left, but the buy button is hidden.
         if (m_Level < 9)
         {
-            // Example: level 3 charges GetUpradeCost(3, factor) in coins, and level -1 charges
+            // Example: level 3 charges GetUpgradeCost(3, factor) in coins, and level -1 charges
             // m_WeaponData.price in gems.
-            price = m_Level >= 0 ? m_WeaponData.GetUpradeCost(m_Level, Singleton<DataManager>.Instance.CurrVehicleWeaponFactor) : m_WeaponData.price;
+            price = m_Level >= 0 ? m_WeaponData.GetUpgradeCost(m_Level, Singleton<DataManager>.Instance.CurrVehicleWeaponFactor) : m_WeaponData.price;
             gemIcon.SetActive(m_Level < 0);
             coinIcon.SetActive(m_Level >= 0);
             txtPrice.text = price.ToString();
@@ -238,7 +238,7 @@ public class WeaponDetail : MonoBehaviour
     private void DoUpgrade()
     {
         Debug.Log("DoUpgrade " + m_WeaponType);
-        int price = m_WeaponData.GetUpradeCost(m_Level, Singleton<DataManager>.Instance.CurrVehicleWeaponFactor);
+        int price = m_WeaponData.GetUpgradeCost(m_Level, Singleton<DataManager>.Instance.CurrVehicleWeaponFactor);
         int upgradeLevel = m_Level + 1;
 
         if (Singleton<Profile>.Instance.Coin >= price)
