@@ -370,9 +370,9 @@ public class DailyMissionManager : Singleton<DailyMissionManager>
 
     public PropertyDailyType ConvertStringToPropertyType(string name) {
         string _v = string.Empty;
-        // Tries the first 23 enum values by name; any name not among them maps to
+        // Tries every enum value before Count by name; any name not among them maps to
         // PropertyDailyType.Count.
-        for (int i = 0; i < 23; i++) {
+        for (int i = 0; i < (int)PropertyDailyType.Count; i++) {
             PropertyDailyType _p = (PropertyDailyType)i;
             _v = _p.ToString();
             if (_v == name) {

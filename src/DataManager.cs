@@ -81,10 +81,10 @@ public class DataManager : Singleton<DataManager>
     public float GetWeaponDamage(WeaponType weaponType, int level)
     {
         if (level < 0) level = 0;
-        if (level > 10) level = 10;
+        if (level > GameConfig.WEAPON_MAX_LEVEL) level = GameConfig.WEAPON_MAX_LEVEL;
         WeaponData data = weaponDatas[(int)weaponType];
         // Level is clamped to 0..10 and mapped linearly onto min..max; level 5 gives the midpoint.
-        float f = level / (float)10;
+        float f = level / (float)GameConfig.WEAPON_MAX_LEVEL;
 
         return Mathf.Lerp(data.min, data.max, f);
     }
@@ -126,7 +126,7 @@ public class DataManager : Singleton<DataManager>
     /// </summary>
     public bool CanUpgradeWeapon()
     {
-        int numWeapon = 4;
+        int numWeapon = (int)WeaponType.Count;
         UpgradeData upgradeData = Profile.Instance.GetCurrentVehicleUpgradeData();
 
         for(int i = 0; i < numWeapon; i++)
@@ -146,7 +146,7 @@ public class DataManager : Singleton<DataManager>
             }
 
             // Level 9 and above counts as maxed and is skipped.
-            if (weaponLevel >= 9) continue; // MAX_LEVEL -1 = 9
+            if (weaponLevel >= GameConfig.WEAPON_MAX_LEVEL - 1) continue;
 
             // A negative level means locked: unlocking costs gems (price), while upgrades cost
             // coins scaled by the vehicle factor.
@@ -182,7 +182,7 @@ public class DataManager : Singleton<DataManager>
             case WeaponType.TurretGun: weaponLevel = upgradeData.turretGun; break;
         }
 
-        if (weaponLevel >= 9) return false; // MAX_LEVEL -1 = 9
+        if (weaponLevel >= GameConfig.WEAPON_MAX_LEVEL - 1) return false;
 
         if (weaponLevel < 0) // Unlock
         {

@@ -42,7 +42,7 @@ public class EnergyManager : Singleton<EnergyManager> {
         {
             ResetKeyTimeLife();
         }
-        else if(Profile.Instance.Energy < 5)
+        else if(Profile.Instance.Energy < GameConfig.MAX_ENERGY)
         {
             int numLife;
             TimeSpan timeSpan = GetNumberKeyOnStartGame();
@@ -59,7 +59,7 @@ public class EnergyManager : Singleton<EnergyManager> {
             if (numLife > 0)
             {
                 // Never grants more than is needed to reach 5.
-                int subNum = 5 - Profile.Instance.Energy;
+                int subNum = GameConfig.MAX_ENERGY - Profile.Instance.Energy;
 
                 if (numLife > subNum)
                 {
@@ -90,7 +90,7 @@ public class EnergyManager : Singleton<EnergyManager> {
     {
         int numLife = Profile.Instance.Energy;
         DebugNumLife = numLife;
-        if (numLife < 5)
+        if (numLife < GameConfig.MAX_ENERGY)
         {           
             isActionText = true;
             this.PostEvent(EventID.OnTopBarUpdate);
@@ -255,11 +255,11 @@ public class EnergyManager : Singleton<EnergyManager> {
 
     private void ScheduleNotification()
     {
-        if (Profile.Instance.Energy < 5)
+        if (Profile.Instance.Energy < GameConfig.MAX_ENERGY)
         {
             // Seconds until full; 2 energy at 15 minutes each gives 3 × 60 × 15 = 2700 s, halved
             // while a speedup is active.
-            float numSecond = (5 - Profile.Instance.Energy) * 60 * TimePerEnergy();
+            float numSecond = (GameConfig.MAX_ENERGY - Profile.Instance.Energy) * 60 * TimePerEnergy();
             Debug.Log("ScheduleNotification "+ (int)numSecond);
             NotificationManager.SendWithAppIcon(TimeSpan.FromSeconds(numSecond), notificationMessage, notificationTitle, new Color(1, 0.3f, 0.15f), NotificationIcon.Bell);
         }

@@ -314,9 +314,8 @@ public class Profile : Singleton<Profile>
 
     void LoadPowerupsData()
     {
-        // Fixed at 5; PowerupType values must stay below this or GetPowerupsLevel indexes out of
-        // range.
-        int numOfPowerUps = 5;
+        // One level for each PowerupType value before Count.
+        int numOfPowerUps = (int)PowerupType.Count;
         m_PowerupsLevel = new int[numOfPowerUps];
 
         for (int i = 0; i < numOfPowerUps; ++i)
@@ -337,10 +336,10 @@ public class Profile : Singleton<Profile>
     void LoadUpgradeData()
     {
         // Six vehicle slots; VehicleType values are used directly as indexes into this array.
-        int NumVehicles = 6;
+        int NumVehicles = GameConfig.NUM_VEHICLE;
         m_UpgradeDatas = new UpgradeData[NumVehicles];
 
-        for (int i = 0; i < 6; i++)
+        for (int i = 0; i < NumVehicles; i++)
         {
             //Load from PlayerPref
             int mainGun = PlayerPrefs.GetInt("MainWeapon_" + i, 0);
@@ -351,11 +350,11 @@ public class Profile : Singleton<Profile>
             // Vehicle 0 is always unlocked regardless of what is stored.
             bool unlocked = i == 0 || PlayerPrefsX.GetBool("Vehicle_" + i);
 
-            int[] colors = new int[8];
+            int[] colors = new int[GameConfig.NUM_VEHICLE_COLOR];
 
             // Colour 0 is always owned; only colours 1..7 come from storage.
             colors[0] = 1;
-            for (int j = 1; j < 8; ++j)
+            for (int j = 1; j < GameConfig.NUM_VEHICLE_COLOR; ++j)
             {
                 // Key is the vehicle index and colour index concatenated, e.g. vehicle 1 colour 2
                 // gives "VehicleColor_12".
@@ -521,7 +520,7 @@ public class Profile : Singleton<Profile>
             PlayerPrefsX.SetBool("Vehicle_" + i, d.unlocked);
 
             //Dont set default color
-            for (int j = 1; j < 8; ++j)
+            for (int j = 1; j < GameConfig.NUM_VEHICLE_COLOR; ++j)
             {
                 PlayerPrefs.SetInt("VehicleColor_" + i + j, d.colors[j]);
             }

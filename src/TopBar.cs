@@ -72,7 +72,7 @@ public class TopBar : BaseUI
     public void UpdateInfo()
     {
         // Energy is shown against a fixed cap of 5, for example "3/5".
-        txtEnergy.text = Singleton<Profile>.Instance.Energy +"/"+5;
+        txtEnergy.text = Singleton<Profile>.Instance.Energy + "/" + GameConfig.MAX_ENERGY;
         txtCoin.text = Singleton<Profile>.Instance.Coin.ToString();
         txtGem.text = Singleton<Profile>.Instance.Gem.ToString();
         UpdateTime();
