@@ -84,8 +84,7 @@ public class ColorBoard : MonoBehaviour
         }
 
         bool isUnlocked = Singleton<Profile>.Instance.IsUnlockedColor(currentVehicle, targetColor);
-        int i0 = (int)targetColor;
-        colorButtons[i0].tick.gameObject.SetActive(true);
+        colorButtons[(int)targetColor].tick.gameObject.SetActive(true);
         btnBuy.gameObject.SetActive(!isUnlocked);
 
         if (isUnlocked)

@@ -195,10 +195,8 @@ public class DailyMissionManager : Singleton<DailyMissionManager>
     //check job
     public void CheckJob() {
         DateTime _dayCurrent = System.DateTime.Now;
-        DateTime _dayJob = new DateTime();
-
         // Parsed with the current culture, matching the ToString used when the time was saved.
-        _dayJob = DateTime.Parse(PlayerPrefs.GetString(KEY_TIME_JOB));
+        DateTime _dayJob = DateTime.Parse(PlayerPrefs.GetString(KEY_TIME_JOB));
         TimeSpan _timeSpanJob = _dayJob.Subtract(_dayCurrent);
 
         // True once the deadline is now or already past.
@@ -218,13 +216,9 @@ public class DailyMissionManager : Singleton<DailyMissionManager>
     public void CheckCurrentMission(int indexElement) {
 
         DateTime _dayCurrent = System.DateTime.Now;
-        DateTime _dayMission = new DateTime();
-        int _idMission = 0;
-        bool _isCompleted = false;
-
-        _dayMission = DateTime.Parse(PlayerPrefs.GetString(KEY_PREFIX_TIME_DAILY + indexElement));
-        _idMission = PlayerPrefs.GetInt(KEY_PREFIX_DAILY_MISSION + indexElement);
-        _isCompleted = PlayerPrefs.GetInt(KEY_PREFIX_COMPLETE_DAILY + indexElement) > 0;
+        DateTime _dayMission = DateTime.Parse(PlayerPrefs.GetString(KEY_PREFIX_TIME_DAILY + indexElement));
+        int _idMission = PlayerPrefs.GetInt(KEY_PREFIX_DAILY_MISSION + indexElement);
+        bool _isCompleted = PlayerPrefs.GetInt(KEY_PREFIX_COMPLETE_DAILY + indexElement) > 0;
         Debug.Log("CheckCurrentMission " + _idMission);
 
         // Mission ids are 1-based, so id 5 builds from listDailyMission[4].
@@ -265,10 +259,9 @@ public class DailyMissionManager : Singleton<DailyMissionManager>
             
             // reset 
             listCurrentMission[i].condition.Reset();
-            dateTimeMission = DateTime.Now;
             // The deadline is now plus the mission's time in hours, e.g. 24 gives the same clock
             // time tomorrow.
-            dateTimeMission = dateTimeMission.AddHours(listCurrentMission[i].time);
+            dateTimeMission = DateTime.Now.AddHours(listCurrentMission[i].time);
             Debug.Log("Current date time of mission " + i + "Add hour value = " + listCurrentMission[i].time + " = " + dateTimeMission.ToString());
             //save data
             PlayerPrefs.SetInt(KEY_PREFIX_DAILY_MISSION + i, id);
@@ -297,8 +290,7 @@ public class DailyMissionManager : Singleton<DailyMissionManager>
 
         // reset 
         listCurrentMission[indexElement].condition.Reset();
-        dateTimeMission = DateTime.Now;
-        dateTimeMission = dateTimeMission.AddHours(listCurrentMission[indexElement].time);
+        dateTimeMission = DateTime.Now.AddHours(listCurrentMission[indexElement].time);
 
         Debug.Log("Current date time of mission " + indexElement + "Add hour value = " +
                     listCurrentMission[indexElement].time + " = " + dateTimeMission.ToString());

@@ -44,12 +44,11 @@ public class EnergyManager : Singleton<EnergyManager> {
         }
         else if(Profile.Instance.Energy < GameConfig.MAX_ENERGY)
         {
-            int numLife;
             TimeSpan timeSpan = GetNumberKeyOnStartGame();
 
             // Minutes away divided by minutes per energy; 47 minutes at 15 per energy gives 3, or 6
             // while a speedup halves it.
-            numLife = (int)(timeSpan.TotalMinutes / TimePerEnergy());
+            int numLife = (int)(timeSpan.TotalMinutes / TimePerEnergy());
 
             if (isTest)
             {
@@ -147,8 +146,7 @@ public class EnergyManager : Singleton<EnergyManager> {
     void ResetKeyTimeLife()
     {
         int minute = FBRemoteConfigs.Instance.TimePerEnergy;
-        DateTime dateTimeNext;
-        dateTimeNext = System.DateTime.Now.AddMinutes(minute);
+        DateTime dateTimeNext = System.DateTime.Now.AddMinutes(minute);
         if (isTest)
         {
             dateTimeNext = System.DateTime.Now.AddMinutes(1);
@@ -192,11 +190,7 @@ public class EnergyManager : Singleton<EnergyManager> {
 
     public bool HasSpeedupEnergy()
     {
-        bool makeOK = false;
-       
-        makeOK = DateTime.Parse(PlayerPrefs.GetString(KEY_TIME_SPEEDUP)).Subtract(DateTime.Now).Ticks > 0;
-        
-        return makeOK;
+        return DateTime.Parse(PlayerPrefs.GetString(KEY_TIME_SPEEDUP)).Subtract(DateTime.Now).Ticks > 0;
     }
 
     public float TimePerEnergy()
@@ -211,9 +205,8 @@ public class EnergyManager : Singleton<EnergyManager> {
 
     public void SpeedupEnergy(float factor)
     {
-        DateTime d = DateTime.Now;
         // A speedup lasts TIME_SPEEDUP_ENERGY hours from now, 4, replacing any earlier end time.
-        d = d.AddHours(GameConfig.TIME_SPEEDUP_ENERGY);
+        DateTime d = DateTime.Now.AddHours(GameConfig.TIME_SPEEDUP_ENERGY);
         SaveDataTime(KEY_TIME_SPEEDUP, d);
         PlayerPrefs.Save();
     }

@@ -217,8 +217,6 @@ public class FacebookManager : Singleton<FacebookManager>
         if (FB.IsLoggedIn)
         {
             Debug.Log("User login success");
-            // AccessToken class will have session details
-            var aToken = AccessToken.CurrentAccessToken;
             ShareLinkFacebook();
         }
         else

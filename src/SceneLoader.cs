@@ -19,7 +19,6 @@ public class SceneLoader : Singleton<SceneLoader>
 
         loading.FadeIn();
 
-        m_Async = null;
         // Single mode replaces the current scene, so this loader must persist across loads to see
         // the callback run.
         m_Async = SceneManager.LoadSceneAsync(sceneName, LoadSceneMode.Single);

@@ -57,9 +57,8 @@ public class StageClear : GameState
                 m_Timer += dt;
 
                 GameManager.Instance.Tick(dt);
-                float timer = m_Timer;
                 // The player flies freely for 0.3 s before the slow-motion camera move begins.
-                if (timer > PLAYER_DELAY_MOVE_TIME)
+                if (m_Timer > PLAYER_DELAY_MOVE_TIME)
                 {
                     Time.timeScale = 0.2f;
                     Player.Instance.fxImmortal.gameObject.SetActive(true);

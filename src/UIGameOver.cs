@@ -63,7 +63,7 @@ public class UIGameOver : ScalePopup
 
         // Fills the bar to the pre-game progress; divides by zero if both levels need the same
         // experience.
-        imgLevelFill.fillAmount = (float)(initialExp - expCurrLevel) / (float)expNeeded;
+        imgLevelFill.fillAmount = (float)(initialExp - expCurrLevel) / expNeeded;
 
         Debug.Log("expEarned " + expEarned);
         //Add Exp and statistic
@@ -123,9 +123,9 @@ public class UIGameOver : ScalePopup
         int currPlayerLevel = Singleton<PlayerProgress>.Instance.GetLevel(initialExp);
         txtLevel.text = "Level " + currPlayerLevel;
 
-        float initFill = (float)(expSub) / (float)expNeeded;
+        float initFill = (float)expSub / expNeeded;
         // Can go above 1 if the player levels up; fillAmount clamps it.
-        float afterFill = (float)(expSub + expEarned) / (float)expNeeded;
+        float afterFill = (float)(expSub + expEarned) / expNeeded;
         LeanTween.value(initFill, afterFill, .3f).setOnUpdate((float val) =>
         {
             imgLevelFill.fillAmount = val;

@@ -92,7 +92,6 @@ public class UIJobElement : MonoBehaviour
             btnClaim.gameObject.SetActive(true);
             activeBoder.SetActive(true);
             txtProgress.text = string.Empty;
-            condition = m_Mission.condition;
             txtProgress.text += condition.majorActivationValue + "/" + condition.majorActivationValue;
         }
         else
